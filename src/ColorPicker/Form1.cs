@@ -71,7 +71,7 @@ namespace SaaS.OfficialWebSite.ColorPicker
                 {
                     Bitmap icon = CreateColorIcon(record.Color);
                     imgColorHistory.Images.Add(icon);
-                    ListViewItem item = new ListViewItem((imgColorHistory.Images.Count).ToString())
+                    ListViewItem item = new ListViewItem((_colorHistory.Count - imgColorHistory.Images.Count + 1).ToString())
                     {
                         Tag = record,
                         ImageIndex = imgColorHistory.Images.Count - 1

@@ -1,0 +1,40 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SaaS.OfficialWebSite.ColorPicker.Tests
+{
+    /// <summary>主窗体启动与托盘。</summary>
+    public class MainWindowTests : FormTestBase
+    {
+        [Fact]
+        public void StartsWithTitleEmptyFieldsAndWhitePreview()
+        {
+            Form1 form = Show(new Form1());
+
+            Assert.Equal("屏幕取色器", form.Text);
+            foreach (string name in new[] { "txtCoordinate", "txtRgb", "txtHex", "txtHsl" })
+            {
+                Assert.Equal(string.Empty, Find<TextBox>(form, name).Text);
+            }
+            Assert.Equal(Color.White.ToArgb(), Find<Panel>(form, "pnlColorPreview").BackColor.ToArgb());
+        }
+
+        [Fact]
+        public void CloseHidesToTrayAndShowMenuBringsItBack()
+        {
+            Form1 form = Show(new Form1());
+
+            form.Close();
+            Application.DoEvents();
+            Assert.False(form.IsDisposed);
+            Assert.False(form.Visible);
+
+            ToolStripMenuItem menuShow = (ToolStripMenuItem)typeof(Form1).GetField("menuShow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            menuShow.PerformClick();
+            Application.DoEvents();
+            Assert.True(form.Visible);
+        }
+    }
+}
