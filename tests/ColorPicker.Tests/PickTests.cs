@@ -28,7 +28,7 @@ namespace SaaS.OfficialWebSite.ColorPicker.Tests
             Assert.Equal("#0CC85A", Find<TextBox>(form, "txtHex").Text);
             Assert.Equal("X: 1175, Y: 125", Find<TextBox>(form, "txtCoordinate").Text);
             ListView list = Find<ListView>(form, "lvHistory");
-            Assert.Equal(1, list.Items.Count);
+            Assert.Single(list.Items);
             Assert.Equal("#0CC85A", list.Items[0].SubItems[4].Text);
             Assert.True(form.Visible);
         }
@@ -39,7 +39,7 @@ namespace SaaS.OfficialWebSite.ColorPicker.Tests
             Form1 form = PickWith("mousemove 1175 125 keydown Escape sleep 0.3 keyup Escape");
 
             Assert.Equal(string.Empty, Find<TextBox>(form, "txtHex").Text);
-            Assert.Equal(0, Find<ListView>(form, "lvHistory").Items.Count);
+            Assert.Empty(Find<ListView>(form, "lvHistory").Items);
             Assert.True(form.Visible);
         }
     }
