@@ -271,7 +271,7 @@ namespace SaaS.OfficialWebSite.ColorPicker
         /// <summary>点击关闭按钮时隐藏到托盘。</summary>
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (_isExiting)
+            if (_isExiting || e.CloseReason != CloseReason.UserClosing)
             {
                 return;
             }

@@ -22,7 +22,7 @@ namespace SaaS.OfficialWebSite.ColorPicker.Tests
         }
 
         [Fact]
-        public void CloseHidesToTrayAndShowMenuBringsItBack()
+        public void UserCloseHidesToTrayAndShowMenuBringsItBackButShutdownCloses()
         {
             Form1 form = Show(new Form1());
 
@@ -34,6 +34,12 @@ namespace SaaS.OfficialWebSite.ColorPicker.Tests
             ToolStripMenuItem menuShow = (ToolStripMenuItem)typeof(Form1).GetField("menuShow", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             menuShow.PerformClick();
             Application.DoEvents();
+            Assert.True(form.Visible);
+
+            // 注销或关机时不拦截关闭
+            FormClosingEventArgs shutdown = new FormClosingEventArgs(CloseReason.WindowsShutDown, false);
+            typeof(Form).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { shutdown });
+            Assert.False(shutdown.Cancel);
             Assert.True(form.Visible);
         }
     }
