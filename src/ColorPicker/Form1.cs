@@ -169,7 +169,7 @@ namespace SaaS.OfficialWebSite.ColorPicker
                         e.Graphics.DrawImage(imgColorHistory.Images[e.Item.ImageIndex], iconLeft, iconTop, iconSize, iconSize);
 
                         // 文字绘制在图标右侧
-                        int textLeft = iconLeft + iconSize + 4;
+                        int textLeft = iconLeft + iconSize + iconPadding;
                         Rectangle textRect = new Rectangle(textLeft, cellRect.Top, cellRect.Width - (textLeft - cellRect.Left), cellRect.Height);
 
                         StringFormat textSf = new StringFormat();
