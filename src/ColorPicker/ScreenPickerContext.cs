@@ -364,7 +364,7 @@ namespace SaaS.OfficialWebSite.ColorPicker
                 DrawInfoPanel(graphics, new Point(HudPadding, grid.Bottom + 8), windowSize);
             }
 
-            _previousHudBounds = _lastHudBounds.IsEmpty ? Rectangle.Empty : _lastHudBounds;
+            _previousHudBounds = _lastHudBounds;
             _lastHudBounds = newBounds;
         }
 
