@@ -368,9 +368,9 @@ namespace SaaS.OfficialWebSite.ColorPicker
             _lastHudBounds = newBounds;
         }
 
-        private void DrawInfoPanel(Graphics graphics, Point location, int panelContentWidth)
+        private void DrawInfoPanel(Graphics graphics, Point location, int magnifierWidth)
         {
-            int panelWidth = Math.Max(panelContentWidth + 12, 288);
+            int panelWidth = Math.Max(magnifierWidth + 12, 288);
             Rectangle panel = new Rectangle(location.X - 4, location.Y, panelWidth, InfoPanelHeight);
             graphics.FillRectangle(_panelBackdropBrush, panel);
             graphics.DrawRectangle(_panelBorderPen, panel);
